@@ -1,0 +1,9 @@
+using System;
+
+namespace TestForm
+{
+    public struct AtkDebug
+    {
+        public IntPtr OutDebugInfo;
+    }
+}
