@@ -23,7 +23,7 @@ namespace TELRATEC.RadioButtonUtil
         /// </summary>
         private RadioButtonGroup internalGroup = new RadioButtonGroup();       
         /// <summary>
-        /// Stays 0 until set. With no buttons, OnLoad indexes the empty group with it.
+        /// Stays 0 until set. OnLoad checks it only when the group holds that index.
         /// </summary>
         private int defaultOptionIndex = 0;
         private System.ComponentModel.IContainer components = null;
@@ -106,7 +106,8 @@ namespace TELRATEC.RadioButtonUtil
                 internalGroup.Sort();
 
             //ensure that the default button is checked
-            internalGroup[defaultOptionIndex].Checked = true;            
+            if (defaultOptionIndex < internalGroup.Count)
+                internalGroup[defaultOptionIndex].Checked = true;            
             // The sort and default check run before base.OnLoad, so Load handlers already see the
             // ordered group and the checked default.
             base.OnLoad(e);

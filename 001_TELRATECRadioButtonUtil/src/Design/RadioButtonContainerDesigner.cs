@@ -46,8 +46,10 @@ namespace TELRATEC.RadioButtonUtil.Design
         {
             //ensure all but the lowest tab order is unchecked
             RadioButtonGroup group = ((RadioButtonContainer)Control).InternalGroup;
-            // Taking group[0] first makes this throw on an empty container, for example when a
-            // non-radio control is dropped into an empty container.
+            // An empty container, for example after a non-radio control is dropped into it, has
+            // nothing to check.
+            if (group.Count == 0)
+                return;
             RadioButton lowestTabRB = group[0];
             for (int i = 0; i < group.Count; i++)
             {
