@@ -34,7 +34,9 @@ namespace TestForm.AD
             Task task = new Task(new Action(() =>
             {
                 manageAD.GetADInfo();
-
+                // Timers belong to the UI thread, so the result is applied through Invoke.
+                this.Invoke(new Action(() =>
+                {
                 if (manageAD.result)
                 {
                     time_picswitch.Interval = manageAD.time;
@@ -49,6 +51,7 @@ namespace TestForm.AD
                     if (bmp != null)
                         UpdateADInfo(bmp);
                 }
+                }));
             }));
             task.Start();
         }
