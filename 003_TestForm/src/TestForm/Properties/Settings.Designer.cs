@@ -12,5 +12,14 @@ namespace TestForm.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8080/ad.txt")]
+        public string ADUrl {
+            get {
+                return ((string)(this["ADUrl"]));
+            }
+        }
     }
 }
