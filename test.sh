@@ -1,6 +1,14 @@
 #!/usr/bin/env bash
 # Builds everything and runs all tests under a virtual display; exits non-zero on any failure.
+# Starts the advert stand-in (stubs/ad-server) for the tests when nothing serves 127.0.0.1:8080.
 set -euo pipefail
 cd "$(dirname "$0")"
-xbuild /nologo /verbosity:minimal /property:WarningLevel=0 Project.sln
+xbuild /nologo /verbosity:minimal Project.sln
+up() { (exec 3<>/dev/tcp/127.0.0.1/8080) 2>/dev/null; }
+if ! up; then
+    stubs/ad-server/serve.sh >/dev/null 2>&1 &
+    server=$!
+    trap 'kill $server' EXIT
+    for i in $(seq 50); do up && break; sleep 0.1; done
+fi
 xvfb-run -a nunit-console -nologo -noresult build/Tests.dll
