@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Design;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -46,6 +47,28 @@ public class RadioButtonContainerDesignerTests
         first.TabIndex = 9;
         Assert.AreEqual(1, Array.FindAll(c.RadioButtons, b => b.Checked).Length);
         Assert.IsTrue(second.Checked);
+    }
+
+    [Test]
+    public void TheDashedOutlineIsPainted()
+    {
+        RadioButtonContainer c = Design(1);
+        c.Size = new Size(200, 100);
+        Application.DoEvents();
+        Point corner = c.PointToScreen(Point.Empty);
+        using (Bitmap top = new Bitmap(c.Width, 1))
+        {
+            using (Graphics g = Graphics.FromImage(top))
+                g.CopyFromScreen(corner, Point.Empty, top.Size);
+            int black = 0, white = 0;
+            for (int x = 0; x < top.Width; x++)
+            {
+                if (top.GetPixel(x, 0).ToArgb() == Color.Black.ToArgb()) black++;
+                if (top.GetPixel(x, 0).ToArgb() == Color.White.ToArgb()) white++;
+            }
+            Assert.That(black, Is.InRange(20, top.Width - 20));     // dashes, on a white line
+            Assert.Greater(white, 0);
+        }
     }
 
     [Test]
