@@ -56,17 +56,17 @@ _parser_res_t dll_c_compile(uint32_t page_id, const char *str)
         }
         else if (c == ')' || c == ']' || c == '}')
         {
+            if (depth > 0 && closer(opens[depth - 1]) == c)
+            {
+                depth--;
+                continue;
+            }
             res.line = line;
             if (depth == 0)
                 snprintf(message, sizeof message, "page %u, line %d: unexpected '%c'", page_id, line, c);
-            else if (closer(opens[depth - 1]) != c)
+            else
                 snprintf(message, sizeof message, "page %u, line %d: '%c' does not close '%c' from line %d",
                          page_id, line, c, opens[depth - 1], lines[depth - 1]);
-            else
-            {
-                res.line = 0;
-                depth--;
-            }
         }
     }
     if (res.line == 0 && depth > 0)
