@@ -93,6 +93,13 @@ public class RadioButtonContainerTests
         RadioButtonContainer c = Show(new RadioButtonContainer());
         Assert.AreEqual(0, c.RadioButtonCount);
         Assert.IsFalse(c.IsOptionSelected);
+
+        // a default set while empty, past the one button added after it
+        form.Dispose();
+        RadioButtonContainer few = new RadioButtonContainer { DefaultOptionIndex = 2 };
+        few.Controls.Add(new RadioButton());
+        Show(few);
+        Assert.AreSame(few.GetRadioButtonAt(0), few.CurrentOption);
     }
 
     [Test]

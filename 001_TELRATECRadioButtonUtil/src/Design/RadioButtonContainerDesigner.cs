@@ -81,6 +81,7 @@ namespace TELRATEC.RadioButtonUtil.Design
             pe.Graphics.DrawRectangle(pen,
                 new Rectangle(Control.DisplayRectangle.X, Control.DisplayRectangle.Y,
                     Control.DisplayRectangle.Width - 1, Control.DisplayRectangle.Height - 1));
+            pen.Dispose();
         }
 
 
