@@ -62,5 +62,7 @@ public class RadioButtonGroupTests
         group.Sort();
         Assert.AreEqual(0, states);
         CollectionAssert.AreEqual(new[] { b, a }, group.Buttons);
+        Assert.AreSame(a, group.Current);   // the checked button stays checked, now last
+        Assert.IsTrue(a.Checked && !b.Checked);
     }
 }

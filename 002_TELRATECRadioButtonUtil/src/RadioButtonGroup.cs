@@ -164,9 +164,10 @@ namespace TELRATEC.RadioButtonUtil
 			}
 			else
 			{
-				// Only clear current when the current button itself is now unchecked; an unchecked
-				// notification from any other button leaves the selection alone.
-				if(current!=null && !current.Checked)
+				// Only clear current when the current button itself is now unchecked and no other
+				// button of the group is checked; one checked in its place reports itself, and an
+				// unchecked notification from any other button leaves the selection alone.
+				if(current!=null && !current.Checked && !Array.Exists(Buttons, b => b.Checked))
 				{
 					current = null;
 					OnStateChanged(RadioBtnGroupEventArgs.CreateForNoneSelected());
@@ -278,6 +279,7 @@ namespace TELRATEC.RadioButtonUtil
 		public void Sort()
 		{
 			criticalOpInProgress = true;
+			RadioButton selected = current;
 			RadioButton[] tmp = new RadioButton[buttons.Count];
 			buttons.Values.CopyTo(tmp, 0);
 			// Removing each button unchecks nothing, but once a removed button was current, the
@@ -286,6 +288,8 @@ namespace TELRATEC.RadioButtonUtil
 			foreach(RadioButton btn in tmp) Remove(btn);	//remove all the buttons
 			//add them back now that the list is empty
 			foreach(RadioButton btn in tmp) Add(btn);
+			//Add checks the first button, so the one checked before the sort is checked again
+			if(selected!=null) selected.Checked = true;
 			criticalOpInProgress = false;
 		}
 	}
