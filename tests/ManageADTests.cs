@@ -34,8 +34,11 @@ public class ManageADTests
         Assert.AreEqual("https://store.example/1", manage.currentAD.url);
     }
 
-    /// <summary>Serves one list from a listener of the test's own, as the stand-in's is fixed.</summary>
-    static ManageAD Load(string list)
+    /// <summary>
+    /// Serves one body from a listener of the test's own, as the stand-in's files are fixed, while
+    /// fetch runs; a chunked body is sent with no length.
+    /// </summary>
+    static void Serve(byte[] body, bool chunked, Action fetch)
     {
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:18080/");
@@ -43,17 +46,24 @@ public class ManageADTests
         Thread server = new Thread(() =>
         {
             HttpListenerContext context = listener.GetContext();
-            byte[] body = Encoding.UTF8.GetBytes(list);
-            context.Response.ContentLength64 = body.Length;
+            if (chunked)
+                context.Response.SendChunked = true;
+            else
+                context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
         });
         server.Start();
-        Helpers.SetADUrl("http://127.0.0.1:18080/ad.txt");
-        ManageAD manage = new ManageAD();
-        manage.GetADInfo();
+        fetch();
         server.Join(5000);
         listener.Close();
+    }
+
+    static ManageAD Load(string list)
+    {
+        Helpers.SetADUrl("http://127.0.0.1:18080/ad.txt");
+        ManageAD manage = new ManageAD();
+        Serve(Encoding.UTF8.GetBytes(list), false, manage.GetADInfo);
         return manage;
     }
 
@@ -83,6 +93,9 @@ public class ManageADTests
         StringAssert.Contains("404", RemoteFileAPI.GetWebStatusCode("http://127.0.0.1:8080/none.png", 3000));
         Assert.AreEqual(image.Length, RemoteFileAPI.GetUrlFileContentLength("http://127.0.0.1:8080/ad1.png"));
         CollectionAssert.AreEqual(image, RemoteFileAPI.GetUrlFileToBytes("http://127.0.0.1:8080/ad1.png"));
+        byte[] chunked = null;
+        Serve(image, true, () => chunked = RemoteFileAPI.GetUrlFileToBytes("http://127.0.0.1:18080/ad1.png"));
+        CollectionAssert.AreEqual(image, chunked);
         Assert.Throws<IOException>(() => RemoteFileAPI.GetUrlFileToBytes("http://127.0.0.1:8080/none.png"));
         Assert.AreEqual(File.ReadAllLines(Helpers.StubFile("ad.txt")), RemoteFileAPI.getUrlFileToStringArray(Helpers.ListUrl, Encoding.UTF8));
         Assert.IsEmpty(RemoteFileAPI.getUrlFileToStringArray("http://127.0.0.1:1/ad.txt"));

@@ -76,6 +76,8 @@ namespace TestForm.AD
             }
             catch
             {
+                // A list that broke off midway is not returned as if it were whole.
+                files.Clear();
                 try
                 {
                     stream.Close();
@@ -115,6 +117,8 @@ namespace TestForm.AD
             }
             catch
             {
+                // A list that broke off midway is not returned as if it were whole.
+                files.Clear();
                 try
                 {
                     stream.Close();
@@ -136,7 +140,7 @@ namespace TestForm.AD
         public static string getUrlFileToString(string strURL)
         {
             HttpWebRequest request = null;
-            HttpWebResponse response;
+            HttpWebResponse response = null;
             StreamReader stream = null;
             String response_data = null;
             try
@@ -152,6 +156,8 @@ namespace TestForm.AD
             }
             catch
             {
+                if (response != null)
+                    response.Close();
             }
             return response_data;
         }
@@ -180,7 +186,8 @@ namespace TestForm.AD
             {
                 filelength = 0;
             }
-            return (uint)filelength;
+            // A response without a length reports -1, which is no size.
+            return filelength < 0 ? 0 : (uint)filelength;
         }
 
         #endregion
@@ -205,7 +212,9 @@ namespace TestForm.AD
                 stream = myrp.GetResponseStream();
                 long fileLength = myrp.ContentLength;
                 long totalDownloadedByte = 0;
-                byte[] by = new byte[fileLength];
+                // ContentLength is -1 when the server sends none, and the body may differ from it,
+                // so the bytes are collected as they come.
+                MemoryStream by = new MemoryStream();
 
                 do
                 {
@@ -215,18 +224,20 @@ namespace TestForm.AD
 
                     if (intRead > 0)
                     {
-                        System.Buffer.BlockCopy(btContent, 0, by, intTotalLength, intRead);
+                        by.Write(btContent, 0, intRead);
                     }
 
                 } while (intRead > 0);
 
                 stream.Close();
                 myrp.Close();
-                return by;
+                return by.ToArray();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw new System.IO.IOException();
+                if (myrp != null)
+                    myrp.Close();
+                throw new System.IO.IOException(ex.Message, ex);
             }
         }
         #endregion  
