@@ -19,7 +19,7 @@ namespace TestForm.AD
            try
            {
                string s = "";
-               s = data.Substring(data.IndexOf(s1) + 1, data.IndexOf(s2) - data.IndexOf(s1) - 1).Trim();
+               s = data.Substring(data.IndexOf(s1) + s1.Length, data.IndexOf(s2) - data.IndexOf(s1) - s1.Length).Trim();
                return s;
            }
            catch
@@ -37,8 +37,11 @@ namespace TestForm.AD
        {
            string resName = @"MySSCOM.Resources." + name;
            using (Stream s = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(resName))
+           using (Bitmap b = new Bitmap(s))
            {
-               return new Bitmap(s);
+               // A bitmap reads from its stream for as long as it lives, so a copy that needs
+               // none is returned.
+               return new Bitmap(b);
            }
        }
    }
