@@ -32,6 +32,16 @@ public class TestFormTests
         return image == null ? Color.Empty : ((Bitmap)image).GetPixel(0, 0);
     }
 
+    static Color ScreenPixel(Control control, Point point)
+    {
+        using (Bitmap shot = new Bitmap(1, 1))
+        {
+            using (Graphics g = Graphics.FromImage(shot))
+                g.CopyFromScreen(control.PointToScreen(point), Point.Empty, shot.Size);
+            return shot.GetPixel(0, 0);
+        }
+    }
+
     [Test]
     public void Form7OpensWithItsControlsAndAZoomFormFollowsADrag()
     {
@@ -52,6 +62,11 @@ public class TestFormTests
             Assert.AreEqual(press.X, zoom.Left);
             Helpers.XDo(string.Format("mousemove {0} {1}", press.X + 150, press.Y + 5));
             Assert.AreEqual(150, zoom.Width);
+            // a repaint of a part draws no outline there; the form's own stays inside it
+            zoom.Invalidate(new Rectangle(40, 40, 20, 20));
+            zoom.Update();
+            Assert.AreEqual(Color.White.ToArgb(), ScreenPixel(zoom, new Point(41, 50)).ToArgb());
+            Assert.AreEqual(Color.Black.ToArgb(), ScreenPixel(zoom, new Point(4, 50)).ToArgb());
             Helpers.XDo("mouseup 1");
             Assert.IsFalse(zoom.Visible);
             Helpers.XDo(string.Format("mousemove {0} {1}", press.X + 60, press.Y));
@@ -69,7 +84,8 @@ public class TestFormTests
         list.OnClickItem += (s, e) => clicks++;
         using (Show(list))
         {
-            list.SetVertical(true);
+            list.SetVertical(false);
+            list.SetVertical(true);     // relays the labels the row made
             Control panel = list.Controls[0];
             Assert.AreEqual(30, panel.Controls[1].Top - panel.Controls[0].Top);   // a column
             Point second = panel.Controls[1].PointToScreen(new Point(40, 10));
@@ -78,6 +94,7 @@ public class TestFormTests
             Helpers.XDo("click 1");
             Assert.AreEqual(1, list.ClickItemIndex);
             Assert.AreEqual(Color.Blue, panel.Controls[1].BackColor);
+            Assert.AreEqual(Color.Red.ToArgb(), ScreenPixel(panel.Controls[1], new Point(0, 15)).ToArgb());   // its border
 
             list.SelectItem(2);
             Assert.AreEqual(2, list.ClickItemIndex);

@@ -176,25 +176,27 @@ namespace TestForm
                     label1.Text = items[i];
                     label1.Padding = new Padding(30, 0, 0, 0);
                     label1.TextAlign = ContentAlignment.MiddleLeft;
-                    // Only labels created in this method get the border painter.
-                    label1.Paint += PaintEventHandler;
                     labels.Add(label1);
-                    // When true, rows are 30 px tall and as wide as the control; otherwise the
-                    // sizes match RefreshItems.
-                    if (isV)
-                    {
-                        label1.Height = 30;
-                        label1.Width = this.Width;
-                    }
-                    else
-                    {
-                        label1.Height = this.Height;
-                        label1.Width = 100;
-                    }
                     label1.Click += OnClick;
                     label1.MouseEnter += OnMouseEnter;
                     label1.MouseLeave += OnMouseLeave; ;
 
+                }
+                // Every label, new or made by an earlier rebuild, gets the border painter once and
+                // this layout's size.
+                labels[i].Paint -= PaintEventHandler;
+                labels[i].Paint += PaintEventHandler;
+                // When true, rows are 30 px tall and as wide as the control; otherwise the
+                // sizes match RefreshItems.
+                if (isV)
+                {
+                    labels[i].Height = 30;
+                    labels[i].Width = this.Width;
+                }
+                else
+                {
+                    labels[i].Height = this.Height;
+                    labels[i].Width = 100;
                 }
                 flowLayoutPanel1.Controls.Add(labels[i]);
 

@@ -10,6 +10,10 @@ namespace TestForm
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                pen.Dispose();
+            }
             base.Dispose(disposing);
         }
 

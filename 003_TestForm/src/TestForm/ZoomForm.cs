@@ -86,9 +86,10 @@ namespace TestForm
         protected override void OnPaint(PaintEventArgs e)
         {
             e.Graphics.Clear(Color.White);
-            // ClipRectangle is the whole client area when ResizeRedraw triggers the paint, so the
-            // outline frames the full form.
-            e.Graphics.DrawRectangle(pen, e.ClipRectangle);
+            // The outline frames the whole client area whatever part is repainted, inset by half
+            // the pen's width so that all of the line stays inside.
+            int inset = (int)pen.Width / 2;
+            e.Graphics.DrawRectangle(pen, inset, inset, ClientSize.Width - 2 * inset - 1, ClientSize.Height - 2 * inset - 1);
             base.OnPaint(e);
         }
         private void ZoomForm_FormClosing(object sender, FormClosingEventArgs e)
