@@ -159,14 +159,16 @@ namespace TestForm.AD
             timer_Scroll.Enabled = false;
             lab_adtxt.Left = 0;
 
-            Graphics g = CreateGraphics();
-            // 长度大于一行时 开始动画
-            if (GetStringWidth(g,lab_adtxt.Text,lab_adtxt.Font)>this.Width)
+            using (Graphics g = CreateGraphics())
             {
-                // This 80 ms interval replaces the designer's 1000 ms and is set each time
-                // scrolling starts.
-                timer_Scroll.Interval = 80;
-                timer_Scroll.Enabled = true;
+                // 长度大于一行时 开始动画
+                if (GetStringWidth(g,lab_adtxt.Text,lab_adtxt.Font)>this.Width)
+                {
+                    // This 80 ms interval replaces the designer's 1000 ms and is set each time
+                    // scrolling starts.
+                    timer_Scroll.Interval = 80;
+                    timer_Scroll.Enabled = true;
+                }
             }
         }
 
