@@ -36,6 +36,11 @@ public class RadioButtonGroupTests
         group.DeselectAll();
         Assert.IsNull(group.Current);
         Assert.Throws<InvalidOperationException>(() => { int i = group.CurrentIndex; });
+
+        b.Checked = true;
+        group.Remove(a);
+        group.Remove(b);    // the last one, checked
+        Assert.IsNull(group.Current);
     }
 
     [Test]

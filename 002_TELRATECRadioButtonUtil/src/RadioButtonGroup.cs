@@ -122,12 +122,17 @@ namespace TELRATEC.RadioButtonUtil
 			buttons.RemoveAt(i);
 			// Only a removed current button forces a new selection; the removed button keeps its
 			// Checked state and current still refers to it until the first remaining button's
-			// CheckedChanged replaces it.
+			// CheckedChanged replaces it; with no button left, nothing is selected.
 			if(object.ReferenceEquals(item, current))
 			{
 				//the checked state has changed so well set the first one
 				//to checked, since one must be checked at all times
 				if(buttons.Count>0) buttons.Values[0].Checked = true;
+				else
+				{
+					current = null;
+					OnStateChanged(RadioBtnGroupEventArgs.CreateForNoneSelected());
+				}
 			}
 		}
 
