@@ -85,7 +85,7 @@ public class TestFormTests
         using (Show(list))
         {
             list.SetVertical(false);
-            list.SetVertical(true);     // relays the labels the row made
+            list.SetVertical(true);     // lays out again the labels the row made
             Control panel = list.Controls[0];
             Assert.AreEqual(30, panel.Controls[1].Top - panel.Controls[0].Top);   // a column
             Point second = panel.Controls[1].PointToScreen(new Point(40, 10));

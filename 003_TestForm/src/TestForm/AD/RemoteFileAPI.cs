@@ -204,21 +204,18 @@ namespace TestForm.AD
             System.IO.Stream stream = null;
             byte[] btContent = new byte[1024];
             int intRead = 0;
-            int intTotalLength = 0;
             try
             {
                 HttpWebRequest wr = (System.Net.HttpWebRequest)WebRequest.Create(Url);
                 myrp = wr.GetResponse();
                 stream = myrp.GetResponseStream();
-                long fileLength = myrp.ContentLength;
                 long totalDownloadedByte = 0;
-                // ContentLength is -1 when the server sends none, and the body may differ from it,
-                // so the bytes are collected as they come.
+                // The bytes are collected as they come, as a server may send no length or a body
+                // that differs from it.
                 MemoryStream by = new MemoryStream();
 
                 do
                 {
-                    intTotalLength += intRead;
                     intRead = stream.Read(btContent, 0, btContent.Length);
                     totalDownloadedByte = intRead + totalDownloadedByte;
 
