@@ -39,13 +39,11 @@ namespace TestForm
             PFCAwe = new System.Drawing.Text.PrivateFontCollection();
             // Pinning gives the byte array a fixed address for AddMemoryFont, and the handle is
             // never freed, so the font data does not move while the collection uses it.
-            GCHandle high_y2_gch = GCHandle.Alloc(Properties.Resources.Alibaba_PuHuiTi_Regular, GCHandleType.Pinned);
-            IntPtr high_y2_pUnmanagedFont8Bytes = high_y2_gch.AddrOfPinnedObject();
-            PFCAwe.AddMemoryFont(high_y2_pUnmanagedFont8Bytes, Properties.Resources.Alibaba_PuHuiTi_Regular.Length);
+            GCHandle regularHandle = GCHandle.Alloc(Properties.Resources.Alibaba_PuHuiTi_Regular, GCHandleType.Pinned);
+            PFCAwe.AddMemoryFont(regularHandle.AddrOfPinnedObject(), Properties.Resources.Alibaba_PuHuiTi_Regular.Length);
 
-            GCHandle high_y2_Medium = GCHandle.Alloc(Properties.Resources.Alibaba_PuHuiTi_Medium, GCHandleType.Pinned);
-            IntPtr high_y2_pUnmanagedFont8_Medium_Bytes = high_y2_Medium.AddrOfPinnedObject();
-            PFCAwe.AddMemoryFont(high_y2_pUnmanagedFont8_Medium_Bytes, Properties.Resources.Alibaba_PuHuiTi_Medium.Length);
+            GCHandle mediumHandle = GCHandle.Alloc(Properties.Resources.Alibaba_PuHuiTi_Medium, GCHandleType.Pinned);
+            PFCAwe.AddMemoryFont(mediumHandle.AddrOfPinnedObject(), Properties.Resources.Alibaba_PuHuiTi_Medium.Length);
 
 
             // 字体资源版本 在绘图时出错容易堆内存问题
