@@ -235,7 +235,6 @@ namespace TestForm
             if ((sender as Label)==this.selectLab)
             {
                 Graphics gh = e.Graphics;
-                Rectangle re = e.ClipRectangle;
                 using (Pen p = new Pen(Color.Red, 1))
                 {
                     gh.DrawLine(p, 0, 0, selectLab.Width, 0);

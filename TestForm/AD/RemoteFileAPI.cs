@@ -209,26 +209,24 @@ namespace TestForm.AD
                 HttpWebRequest wr = (System.Net.HttpWebRequest)WebRequest.Create(Url);
                 myrp = wr.GetResponse();
                 stream = myrp.GetResponseStream();
-                long totalDownloadedByte = 0;
                 // The bytes are collected as they come, as a server may send no length or a body
                 // that differs from it.
-                MemoryStream by = new MemoryStream();
+                MemoryStream body = new MemoryStream();
 
                 do
                 {
                     intRead = stream.Read(btContent, 0, btContent.Length);
-                    totalDownloadedByte = intRead + totalDownloadedByte;
 
                     if (intRead > 0)
                     {
-                        by.Write(btContent, 0, intRead);
+                        body.Write(btContent, 0, intRead);
                     }
 
                 } while (intRead > 0);
 
                 stream.Close();
                 myrp.Close();
-                return by.ToArray();
+                return body.ToArray();
             }
             catch (Exception ex)
             {

@@ -18,9 +18,7 @@ namespace TestForm.AD
        {
            try
            {
-               string s = "";
-               s = data.Substring(data.IndexOf(s1) + s1.Length, data.IndexOf(s2) - data.IndexOf(s1) - s1.Length).Trim();
-               return s;
+               return data.Substring(data.IndexOf(s1) + s1.Length, data.IndexOf(s2) - data.IndexOf(s1) - s1.Length).Trim();
            }
            catch
            {
