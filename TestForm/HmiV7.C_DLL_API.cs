@@ -131,9 +131,6 @@ namespace TestForm
                 // compile.
                 return false;
             }
-            finally
-            {
-            }
         }
 
         // 图形仿真与解析器交互

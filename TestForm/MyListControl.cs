@@ -141,18 +141,18 @@ namespace TestForm
                 // SetVertical(true) keeps that height here.
                 if (i>=labels.Count)
                 {
-                    var label1 = new Label();
-                    label1.AutoSize = false;
-                    label1.Text = items[i];
-                    label1.Padding = new Padding(30, 0, 0, 0);
-                    label1.TextAlign = ContentAlignment.MiddleLeft;
-                    labels.Add(label1);
+                    var label = new Label();
+                    label.AutoSize = false;
+                    label.Text = items[i];
+                    label.Padding = new Padding(30, 0, 0, 0);
+                    label.TextAlign = ContentAlignment.MiddleLeft;
+                    labels.Add(label);
                     // Full control height with a fixed width of 100 px gives a horizontal row.
-                    label1.Height = this.Height;
-                    label1.Width = 100;
-                    label1.Click += OnClick;
-                    label1.MouseEnter += OnMouseEnter;
-                    label1.MouseLeave += OnMouseLeave; ;
+                    label.Height = this.Height;
+                    label.Width = 100;
+                    label.Click += OnClick;
+                    label.MouseEnter += OnMouseEnter;
+                    label.MouseLeave += OnMouseLeave;
 
                 }
                 flowLayoutPanel1.Controls.Add(labels[i]);
@@ -171,21 +171,21 @@ namespace TestForm
             {
                 if (i >= labels.Count)
                 {
-                    var label1 = new Label();
-                    label1.AutoSize = false;
-                    label1.Text = items[i];
-                    label1.Padding = new Padding(30, 0, 0, 0);
-                    label1.TextAlign = ContentAlignment.MiddleLeft;
-                    labels.Add(label1);
-                    label1.Click += OnClick;
-                    label1.MouseEnter += OnMouseEnter;
-                    label1.MouseLeave += OnMouseLeave; ;
+                    var label = new Label();
+                    label.AutoSize = false;
+                    label.Text = items[i];
+                    label.Padding = new Padding(30, 0, 0, 0);
+                    label.TextAlign = ContentAlignment.MiddleLeft;
+                    labels.Add(label);
+                    label.Click += OnClick;
+                    label.MouseEnter += OnMouseEnter;
+                    label.MouseLeave += OnMouseLeave;
 
                 }
                 // Every label, new or made by an earlier rebuild, gets the border painter once and
                 // this layout's size.
-                labels[i].Paint -= PaintEventHandler;
-                labels[i].Paint += PaintEventHandler;
+                labels[i].Paint -= OnLabelPaint;
+                labels[i].Paint += OnLabelPaint;
                 // When true, rows are 30 px tall and as wide as the control; otherwise the
                 // sizes match RefreshItems.
                 if (isV)
@@ -222,13 +222,13 @@ namespace TestForm
             // The event is raised after clickItemIndex is updated, so handlers can read it; when
             // the call comes from SelectItem, the args are null.
             ClickItem(e);
-            // The explicit repaint makes PaintEventHandler draw the border on the newly selected
+            // The explicit repaint makes OnLabelPaint draw the border on the newly selected
             // label.
             selectLab.Refresh();
         }
 
         // 创建矩形边框
-        private void PaintEventHandler(object sender, PaintEventArgs e)
+        private void OnLabelPaint(object sender, PaintEventArgs e)
         {
             // Only the selected label gets red top, left and right edges, with no bottom edge; the
             // right edge is drawn at Width-1 because a line at Width would fall outside the label.
@@ -242,23 +242,20 @@ namespace TestForm
                     gh.DrawLine(p, selectLab.Width-1, 0, selectLab.Width-1,  selectLab.Height);
                     }
             }
-            else
-            {
-            };
         }
 
         private void OnMouseEnter(object sender, EventArgs e)
         {
-            Label label1 = sender as Label;
+            Label label = sender as Label;
             // The selected label keeps its selection colour while the mouse is over it.
-            if(label1!=this.selectLab)
-            label1.BackColor = mouseEnterColor;
+            if(label!=this.selectLab)
+            label.BackColor = mouseEnterColor;
         }
         private void OnMouseLeave(object sender, EventArgs e)
         {
-            Label label1 = sender as Label;
-            if (label1 != this.selectLab)
-                label1.BackColor = normalColor;
+            Label label = sender as Label;
+            if (label != this.selectLab)
+                label.BackColor = normalColor;
         }
 
         /// <summary>

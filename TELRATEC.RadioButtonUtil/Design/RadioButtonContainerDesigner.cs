@@ -16,10 +16,10 @@ namespace TELRATEC.RadioButtonUtil.Design
 
             // The designer may be attached to other controls. The cast guards the subscription,
             // but UpdateRadioButtons casts without checking.
-            RadioButtonContainer rdc = this.Control as RadioButtonContainer;
-            if (rdc != null)
+            RadioButtonContainer rbc = this.Control as RadioButtonContainer;
+            if (rbc != null)
             {
-                rdc.TabOrderChanged += new EventHandler(rbc_TabOrderChanged);
+                rbc.TabOrderChanged += new EventHandler(rbc_TabOrderChanged);
             }
         }
 

@@ -3,7 +3,6 @@ namespace TestForm.AD
     using System;
     using System.Drawing;
     using System.ComponentModel;
-    using System.Drawing;
     using System.Windows.Forms;
     using System.Threading;
     using System.Threading.Tasks;
@@ -56,7 +55,7 @@ namespace TestForm.AD
             task.Start();
         }
 
-        private void time_switch_Tick(object sender, EventArgs e)
+        private void time_picswitch_Tick(object sender, EventArgs e)
         {
             manageAD.SwitchAD();
             Image im = manageAD.GetImage();
@@ -137,7 +136,7 @@ namespace TestForm.AD
             // 
             this.time_picswitch.Enabled = true;
             this.time_picswitch.Interval = 1000;
-            this.time_picswitch.Tick += new System.EventHandler(this.time_switch_Tick);
+            this.time_picswitch.Tick += new System.EventHandler(this.time_picswitch_Tick);
             // 
             // PicAD
             // 
